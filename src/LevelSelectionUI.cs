@@ -1,0 +1,121 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+
+/// <summary>
+/// Each LevelN method stores levelId before the lock check, so a locked choice still changes
+/// levelId even though no scene loads.
+/// </summary>
+public class LevelSelectionUI : MonoBehaviour
+{
+    public GameObject LoadingScreen;
+    // Use this for initialization
+    void Start()
+    {
+        
+
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+
+    }
+
+    public void Level1()
+    {
+        StaticVariables.levelId = 1;
+        // Loads only when the level is at or below the stored unlock count.
+        if (StaticVariables.levelId <= PlayerPrefs.GetInt(StaticVariables.LevelPrefs)){
+            LoadingScreen.SetActive(true);
+            SceneManager.LoadScene("GamePlay");
+        }
+
+    }
+    public void Level2()
+    {
+        StaticVariables.levelId = 2;
+        if (StaticVariables.levelId <= PlayerPrefs.GetInt(StaticVariables.LevelPrefs))
+        {
+            LoadingScreen.SetActive(true);
+            SceneManager.LoadScene("GamePlay");
+        }
+    }
+    public void Level3()
+    {
+        StaticVariables.levelId = 3;
+        if (StaticVariables.levelId <= PlayerPrefs.GetInt(StaticVariables.LevelPrefs))
+        {
+            LoadingScreen.SetActive(true);
+            SceneManager.LoadScene("GamePlay");
+        }
+    }
+    public void Level4()
+    {
+        StaticVariables.levelId = 4;
+        if (StaticVariables.levelId <= PlayerPrefs.GetInt(StaticVariables.LevelPrefs))
+        {
+            LoadingScreen.SetActive(true);
+            SceneManager.LoadScene("GamePlay");
+        }
+    }
+    public void Level5()
+    {
+        StaticVariables.levelId = 5;
+        if (StaticVariables.levelId <= PlayerPrefs.GetInt(StaticVariables.LevelPrefs))
+        {
+            LoadingScreen.SetActive(true);
+            SceneManager.LoadScene("GamePlay");
+        }
+    }
+    public void Level6()
+    {
+        StaticVariables.levelId = 6;
+        if (StaticVariables.levelId <= PlayerPrefs.GetInt(StaticVariables.LevelPrefs))
+        {
+            LoadingScreen.SetActive(true);
+            SceneManager.LoadScene("GamePlay");
+        }
+    }
+    public void Level7()
+    {
+        StaticVariables.levelId = 7;
+        if (StaticVariables.levelId <= PlayerPrefs.GetInt(StaticVariables.LevelPrefs))
+        {
+            LoadingScreen.SetActive(true);
+            SceneManager.LoadScene("GamePlay");
+        }
+    }
+    public void Level8()
+    {
+        StaticVariables.levelId = 8;
+        if (StaticVariables.levelId <= PlayerPrefs.GetInt(StaticVariables.LevelPrefs))
+        {
+            LoadingScreen.SetActive(true);
+            SceneManager.LoadScene("GamePlay");
+        }
+    }
+    /// <summary>
+    /// LevelUnlock stops at 8, so levels 9 and 10 never pass this check.
+    /// </summary>
+    public void Level9()
+    {
+        StaticVariables.levelId = 9;
+        if (StaticVariables.levelId <= PlayerPrefs.GetInt(StaticVariables.LevelPrefs))
+        {
+            LoadingScreen.SetActive(true);
+            SceneManager.LoadScene("GamePlay");
+        }
+    }
+    public void Level10()
+    {
+        StaticVariables.levelId = 10;
+        if (StaticVariables.levelId <= PlayerPrefs.GetInt(StaticVariables.LevelPrefs))
+        {
+            LoadingScreen.SetActive(true);
+            SceneManager.LoadScene("GamePlay");
+        }
+    }
+}
