@@ -36,14 +36,14 @@ public class LookAt : MonoBehaviour
         }
         if (Car)
         {
-            parkings = GameObject.FindWithTag("GetOutCar");
+            parkings = GameObject.FindWithTag("PickFriend");
             if (parkings)
             {
                 gameObject.transform.LookAt(parkings.transform);
             }
             else
             {
-                parkings = GameObject.FindWithTag("PickFriend");
+                parkings = GameObject.FindWithTag("GetOutCar");
                 if (parkings)
                 {
                     gameObject.transform.LookAt(parkings.transform);
