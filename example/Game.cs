@@ -1,6 +1,7 @@
 // Does Unity's part for the game: builds its scenes (Scenes.cs), runs frames and takes typed
 // commands, one a line, printing the screen as text after each.
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -21,7 +22,7 @@ public static class Game
         {
             string[] words = line.Trim().Split(' ', 2);
             if (words[0] == "") continue;
-            if (words[0] == "wait" && words.Length == 2 && float.TryParse(words[1], out float seconds)) Wait(seconds);
+            if (words[0] == "wait" && words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) Wait(seconds);
             else if (words[0] == "enter" && words.Length == 2) { if (!Enter(words[1])) Console.WriteLine("no shown trigger is tagged " + words[1]); }
             else if (!Press(words[0])) Console.WriteLine("no shown script has a button handler " + words[0]);
             Console.Write(Screen());
@@ -41,32 +42,32 @@ public static class Game
     /// </summary>
     public static bool Press(string handler)
     {
-        foreach (GameObject shown in Engine.Objects.Where(o => o.activeInHierarchy).ToList())
-        {
-            foreach (MonoBehaviour script in shown.GetComponents<MonoBehaviour>().Where(s => s.enabled))
-            {
-                MethodInfo method = script.GetType().GetMethod(handler, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, Type.EmptyTypes);
-                if (method == null) continue;
-                method.Invoke(script, null);
-                Engine.RunFrame(Step);
-                return true;
-            }
-        }
-        return false;
+        MonoBehaviour script = Engine.Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>()).FirstOrDefault(s => s.enabled && Handler(s, handler) != null);
+        if (script != null) Handler(script, handler).Invoke(script, null);
+        Engine.RunFrame(Step);
+        return script != null;
+    }
+
+    static MethodInfo Handler(MonoBehaviour script, string name)
+    {
+        return script.GetType().GetMethod(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, Type.EmptyTypes);
     }
 
     /// <summary>
-    /// The walking player, while shown, else the car, moves into the shown trigger with that tag.
+    /// The walking player, while shown, else the car, moves into the shown trigger with that tag;
+    /// then a frame runs.
     /// </summary>
     public static bool Enter(string tag)
     {
         GameObject trigger = GameObject.FindWithTag(tag);
-        if (!trigger) return false;
-        GameObject entering = GameManager.Instance.Player.activeInHierarchy ? GameManager.Instance.Player : GameManager.Instance.PlayerCar;
-        entering.transform.position = trigger.transform.position;
-        Engine.Trigger(entering, trigger.GetComponent<Collider>());
+        if (trigger)
+        {
+            GameObject entering = GameManager.Instance.Player.activeInHierarchy ? GameManager.Instance.Player : GameManager.Instance.PlayerCar;
+            entering.transform.position = trigger.transform.position;
+            Engine.Trigger(entering, trigger.GetComponent<Collider>());
+        }
         Engine.RunFrame(Step);
-        return true;
+        return trigger;
     }
 
     public static void Wait(float seconds)

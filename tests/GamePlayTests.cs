@@ -28,10 +28,12 @@ public class GamePlayTests : Fresh
         Assert.False(Game.Enter(from));
     }
 
-    static bool PointsAt(GameObject arrow, string trigger)
+    static bool PointsAt(GameObject arrow, string trigger) => Faces(arrow, GameObject.FindWithTag(trigger));
+
+    static bool Faces(GameObject looking, GameObject target)
     {
-        Vector3 toTrigger = (GameObject.FindWithTag(trigger).transform.position - arrow.transform.position).normalized;
-        return Vector3.Distance(arrow.transform.rotation * Vector3.forward, toTrigger) < 0.01f;
+        Vector3 toTarget = (target.transform.position - looking.transform.position).normalized;
+        return Vector3.Distance(looking.transform.rotation * Vector3.forward, toTarget) < 0.01f;
     }
 
     [Fact]
@@ -116,7 +118,7 @@ public class GamePlayTests : Fresh
         Game.Press("OkButton");
         Game.Wait(2);
         Assert.InRange(Vector3.Distance(game.Player.transform.position, game.PlayerDate.transform.position), 2, 2.5f);
-        Assert.Equal("Idle", game.PlayerDate.GetComponent<Animation>().playing);
+        Assert.True(game.PlayerDate.GetComponent<Animation>().playing == "Idle" && Faces(game.PlayerDate, game.Player));
         Assert.True(PointsAt(game.DirectionArrowCharacter, "Finish"));
 
         Assert.True(Game.Enter("Finish"));
@@ -197,11 +199,13 @@ public class GamePlayTests : Fresh
     }
 
     [Fact]
-    public void PasserByWalksItsWaypointsAndIdlesAtEach()
+    public void PasserByWalksItsWaypointsAndTheCompanionJoinsThePlayer()
     {
-        Play(1);
-        GameObject passerBy = GameObject.Find("PasserBy");
+        GameManager game = Play(1);
+        GameObject passerBy = GameObject.Find("PasserBy"), companion = GameObject.Find("Companion");
         Game.Wait(1.5f);
+        Assert.InRange(Vector3.Distance(companion.transform.position, game.Player.transform.position), 2, 2.5f);
+        Assert.True(companion.GetComponent<Animator>().applyRootMotion && !companion.GetComponent<NavMeshAgent>().enabled);
         Assert.Equal((new Vector3(-20, 0, 0), "Idle_Combat_Neck0"), (passerBy.transform.position, passerBy.GetComponent<Animation>().playing));
         Game.Wait(1);
         Assert.Equal("Walk", passerBy.GetComponent<Animation>().playing);

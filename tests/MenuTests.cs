@@ -97,6 +97,7 @@ public class MenuTests : Fresh
         Assert.Equal("LevelSelection", SceneManager.activeScene);
 
         Game.Press("BackButtonPressed");
+        Assert.Equal("CarSelection", SceneManager.activeScene);
         Game.Press("BackButtonPressed");
         Assert.Equal("MainMenu", SceneManager.activeScene);
     }
