@@ -41,7 +41,7 @@ public static class Scenes
         ui.Next = Make("NextButtonPressed", canvas);
         ui.Lock = Make("Lock", canvas, false);
         ui.PriceTag = Make("PriceTag", canvas, false);
-        shop.AddComponent<PriceChange>().Price = Label("Price", ui.PriceTag, "");
+        shop.AddComponent<PriceChange>().Price = Label("Price", ui.PriceTag);
         ui.UnlockButton = Make("BuyButtonPressed", canvas, false);
         ui.PlayButton = Make("PlayButtonPressed", canvas);
         ui.PauseButton = Make("BackButtonPressed", canvas);
@@ -114,7 +114,7 @@ public static class Scenes
         manager.JoyStickKnob = Make("JoystickKnob", canvas).AddComponent<Image>();
         manager.JumpStick = Make("JumpButton", canvas).AddComponent<Image>();
         manager.TimePanel = Make("TimePanel", canvas);
-        manager.CDTimer = Label("Timer", manager.TimePanel, "");
+        manager.CDTimer = Label("Timer", manager.TimePanel);
         manager.CashPanel = Make("CashPanel", canvas);
         Cash(manager.CashPanel);
         manager.PauseButton = Make("PauseButtonPressed", canvas);
@@ -125,21 +125,21 @@ public static class Scenes
 
         manager.StartObjectiveDialog = Make("StartObjectiveDialog", canvas, false);
         InfoViewer info = manager.StartObjectiveDialog.AddComponent<InfoViewer>();
-        info.LevelNo = Label("Level", manager.StartObjectiveDialog, "");
+        info.LevelNo = Label("Level", manager.StartObjectiveDialog);
         info.Photo = Make("Photo", manager.StartObjectiveDialog).AddComponent<Image>();
         info.Photos = Enumerable.Range(0, 8).Select(i => new Sprite { name = "photo of date " + i }).ToArray();
-        info.Name = Label("Name", manager.StartObjectiveDialog, "");
-        info.Age = Label("Age", manager.StartObjectiveDialog, "");
-        info.Gender = Label("Gender", manager.StartObjectiveDialog, "");
-        manager.StartObjectiveText = info.ObjectiveText = Label("Objective", manager.StartObjectiveDialog, "");
+        info.Name = Label("Name", manager.StartObjectiveDialog);
+        info.Age = Label("Age", manager.StartObjectiveDialog);
+        info.Gender = Label("Gender", manager.StartObjectiveDialog);
+        manager.StartObjectiveText = info.ObjectiveText = Label("Objective", manager.StartObjectiveDialog);
         Make("OkButtonStart", manager.StartObjectiveDialog);
         manager.ObjectiveDialog = Make("ObjectiveDialog", canvas, false);
-        manager.ObjectiveText = Label("Objective", manager.ObjectiveDialog, "");
+        manager.ObjectiveText = Label("Objective", manager.ObjectiveDialog);
         Make("OkButton", manager.ObjectiveDialog);
         manager.PauseDialog = Notice(canvas, "PauseDialog", "Paused", "ResumeButtonPressed");
         manager.LevelFailDialog = Notice(canvas, "LevelFailDialog", "Level failed: the time is up", null);
         manager.LevelCompleteDialog = Notice(canvas, "LevelCompleteDialog", "Level complete", null);
-        manager.LevelCompleteDialog.AddComponent<CashAwarded>().CashAward = Label("CashAward", manager.LevelCompleteDialog, "");
+        manager.LevelCompleteDialog.AddComponent<CashAwarded>().CashAward = Label("CashAward", manager.LevelCompleteDialog);
         manager.CutSceneBorder = Make("CutSceneBorder", canvas, false);
         fading.FadeImage = Make("Fade", canvas).AddComponent<Image>();
         fading.FadeImage.color = new Color(0, 0, 0, 0);
@@ -234,7 +234,7 @@ public static class Scenes
         return made;
     }
 
-    static Text Label(string name, GameObject parent, string text)
+    static Text Label(string name, GameObject parent, string text = "")
     {
         Text label = Make(name, parent).AddComponent<Text>();
         label.text = text;
@@ -243,7 +243,7 @@ public static class Scenes
 
     static void Cash(GameObject parent)
     {
-        Text cash = Label("Cash", parent, "");
+        Text cash = Label("Cash", parent);
         cash.gameObject.AddComponent<CashDisplay>().Cashtext = cash;
     }
 

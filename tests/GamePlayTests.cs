@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -129,18 +128,9 @@ public class GamePlayTests : Fresh
     }
 
     [Fact]
-    public void LevelsFiveToSevenEndAtTheVenueAndLevelEightInTheCar()
+    public void LevelEightEndsInTheCar()
     {
-        GameManager game = Play(5);
-        Game.Press("OkButtonStart");
-        Game.Enter("GetInCar");
-        Game.Wait(2);
-        Game.Press("OkButton");
-        Drive("PickFriend", "GetOutCar");
-        Game.Wait(2);
-        Assert.True(game.EndAnimations[4].activeSelf && !game.Player.activeSelf && StaticVariables.levelcomplete);
-
-        game = Play(8);
+        Play(8);
         Game.Enter("GetInCar");
         Game.Wait(2);
         Drive("PickFriend", "EndinCar");
@@ -162,13 +152,15 @@ public class GamePlayTests : Fresh
     }
 
     [Fact]
-    public void CompletingALevelAwardsItsCashAndUnlocksTheNextOnce()
+    public void LevelAtTheVenueEndsInItsAnimationAwardsItsCashAndUnlocksTheNextOnce()
     {
         GameManager game = Play(5, 5);
         Game.Enter("GetInCar");
         Game.Wait(2);
         Drive("PickFriend", "GetOutCar");
-        Game.Wait(7.5f);
+        Game.Wait(2);
+        Assert.True(game.EndAnimations[4].activeSelf && !game.Player.activeSelf && !game.PlayerDate.activeSelf);
+        Game.Wait(5.5f);
         Assert.False(game.LevelCompleteDialog.activeSelf);
         Game.Wait(0.5f);
         Assert.True(game.LevelCompleteDialog.activeSelf && !game.CutSceneBorder.activeSelf && Time.timeScale == 0);
