@@ -169,7 +169,7 @@ public class CarTrigger : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Flags the level complete while the screen is faded out.
+	/// Flags the level complete while the screen is faded out, unless the time ran out first.
 	/// </summary>
 	IEnumerator EndinCar()
 	{
@@ -182,7 +182,7 @@ public class CarTrigger : MonoBehaviour {
 			StaticVariables.levelcomplete = true;
 		}
 
-		else
+		else if (!StaticVariables.levelFailed)
 		{
 			StaticVariables.levelcomplete = true;
 		}

@@ -272,14 +272,14 @@ public class GameManager : MonoBehaviour
        
 
 
-        // levelcomplete stays set, so a new coroutine starts on every frame; each one awards cash
-        // and unlocks after six seconds. Only those that finish before timeScale drops to 0 run,
-        // because WaitForSeconds uses scaled time.
+        // levelcomplete is cleared once the coroutine starts, so it starts once and awards cash and
+        // unlocks once, six seconds later.
         if (StaticVariables.levelcomplete)
         {
             
 
             StartCoroutine(LevelCompleteSub());
+            StaticVariables.levelcomplete = false;
 
         }
 
@@ -295,6 +295,7 @@ public class GameManager : MonoBehaviour
         // matters.
         PlayerCar.transform.GetChild(4).gameObject.SetActive(false);
         PlayerCar.GetComponent<EVP.VehicleAudio>().enabled = false;
+        StaticVariables.levelFailed = true;
         LevelFailDialog.SetActive(true);
         CarControls.SetActive(false);
         JoystickBackGround.GetComponent<Image>().enabled = false;

@@ -128,15 +128,30 @@ public class GamePlayTests : Fresh
     }
 
     [Fact]
-    public void LevelEightEndsInTheCar()
+    public void LevelEightEndsInTheCarPayingOnceAndNotAfterTheTimeIsUp()
     {
-        Play(8);
+        GameManager game = Play(8);
+        Game.Press("OkButtonStart");
         Game.Enter("GetInCar");
         Game.Wait(2);
         Drive("PickFriend", "EndinCar");
-        Assert.False(StaticVariables.levelcomplete);
-        Game.Wait(1.5f);
-        Assert.True(StaticVariables.levelcomplete);
+        Game.Wait(7.5f);
+        Assert.True(game.LevelCompleteDialog.activeSelf && HudShown(game));
+        Game.Press("PauseButtonPressed");
+        Game.Press("ResumeButtonPressed");
+        Game.Wait(7);
+        Assert.Equal(200, PlayerPrefs.GetInt(StaticVariables.Cash));
+
+        game = Play(8);
+        Game.Press("OkButtonStart");
+        Drive("GetInCar", "PickFriend");
+        Game.Wait(2);
+        Game.Press("OkButton");
+        Game.Wait(120);
+        Assert.True(Game.Enter("EndinCar"));
+        Game.Wait(8);
+        Assert.True(game.LevelFailDialog.activeSelf && !game.LevelCompleteDialog.activeSelf);
+        Assert.Equal(200, PlayerPrefs.GetInt(StaticVariables.Cash));
     }
 
     [Fact]
