@@ -3,10 +3,6 @@ using UnityEngine.SceneManagement;
 
 public class MainMenuUIControl : MonoBehaviour
 {
-    public MainMenuUIControl()
-    {
-    }
-
     private void Start()
     {
         // Cleared before the check so that a stale true value from an earlier scene does not last.

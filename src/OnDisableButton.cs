@@ -4,10 +4,6 @@ public class OnDisableButton : MonoBehaviour
 {
     public GameObject AccelerateButton;
 
-    public OnDisableButton()
-    {
-    }
-
     private void Start()
     {
     }

@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class PlayerPrf : MonoBehaviour
 {
-    public PlayerPrf()
-    {
-    }
-
     private void Start()
     {
         Time.timeScale = 1;
