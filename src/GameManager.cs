@@ -265,8 +265,7 @@ public class GameManager : MonoBehaviour
             LevelFailed();
         }
 
-        string temporaryTime = ToHourseMinutesSeconds(Timer);
-        CDTimer.text = temporaryTime;
+        CDTimer.text = ToHourseMinutesSeconds(Timer);
 
         
        
@@ -309,12 +308,10 @@ public class GameManager : MonoBehaviour
     /// </summary>
     private string ToHourseMinutesSeconds(float seconds)
     {
-        float seconds1 = seconds % 60;
-
         int minutes = (int)seconds / 60;
 
 
-        return ToDualDigit(minutes) + ":" + ToDualDigit((int)seconds1);
+        return ToDualDigit(minutes) + ":" + ToDualDigit((int)(seconds % 60));
     }
     /// <summary>
     /// Pads values below 10 to two digits; values of 100 or more keep all their digits.
@@ -323,7 +320,7 @@ public class GameManager : MonoBehaviour
     {
         if (value < 10) return "0" + value;
 
-        return string.Empty + value;
+        return value.ToString();
     }
 
 
