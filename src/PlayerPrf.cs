@@ -19,19 +19,19 @@ public class PlayerPrf : MonoBehaviour
             Debug.Log("Player Prefs Set for Cash : " + PlayerPrefs.GetInt(StaticVariables.Cash));
         }
 
-        // Car 0 starts owned (1), and cars 1 to 4 start unowned (0); the keys are the CarPrefs
-        // prefix followed by the index.
-        if (!PlayerPrefs.HasKey(StaticVariables.CarPrefs + 0))
+        // Character 0 starts owned (1), and characters 1 to 4 start unowned (0); the keys are the
+        // CharPrefs prefix followed by the index.
+        if (!PlayerPrefs.HasKey(StaticVariables.CharPrefs + 0))
         {
-            PlayerPrefs.SetInt(StaticVariables.CarPrefs + 0, 1);
-            Debug.Log("Player Prefs Set for character 0 : " + PlayerPrefs.GetInt(StaticVariables.CarPrefs + 0));
+            PlayerPrefs.SetInt(StaticVariables.CharPrefs + 0, 1);
+            Debug.Log("Player Prefs Set for character 0 : " + PlayerPrefs.GetInt(StaticVariables.CharPrefs + 0));
         }
         for (int i = 1; i < 5; i++)
         {
-            if (!PlayerPrefs.HasKey(StaticVariables.CarPrefs + i))
+            if (!PlayerPrefs.HasKey(StaticVariables.CharPrefs + i))
             {
-                PlayerPrefs.SetInt(StaticVariables.CarPrefs + i, 0);
-                Debug.Log("Player Prefs Set for character " + i + " : "+ PlayerPrefs.GetInt(StaticVariables.CarPrefs + i));
+                PlayerPrefs.SetInt(StaticVariables.CharPrefs + i, 0);
+                Debug.Log("Player Prefs Set for character " + i + " : "+ PlayerPrefs.GetInt(StaticVariables.CharPrefs + i));
             }
         }
     }

@@ -12,12 +12,6 @@ public static class StaticVariables
     public const string LevelPrefs = "LevelPrefs", Cash = "Cash", CharPrefs = "CharPrefs";
 
     /// <summary>
-    /// PlayerPrf saves which characters are owned under this name and CharachterSelectionUI reads
-    /// them under CharPrefs, so both give the same key.
-    /// </summary>
-    public const string CarPrefs = CharPrefs;
-
-    /// <summary>
     /// Clears what the level before left; the ids chosen for the next level stay.
     /// </summary>
     public static void reset()
